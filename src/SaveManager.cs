@@ -163,7 +163,9 @@ public class SaveManager : MonoBehaviour {
         }
 
         holder.themes = tempThemes.ToArray();
-        ThemeManager.themes = tempThemes;
+        // The saved flags go into ThemeManager's own theme objects, the ones that Progress unlocks.
+        foreach (ThemeManager.Theme saved in holder.themes)
+            ThemeManager.themes.Find(x => x.ID == saved.ID).unlocked = saved.unlocked;
 
         // themeUsed must match an existing theme ID, or the current theme becomes null.
         ThemeManager.theme = ThemeManager.themes.Find(x => x.ID == holder.themeUsed);
@@ -415,8 +417,8 @@ public class SaveManager : MonoBehaviour {
 
         reader.ReadString(); //reads four chars;
 
-        //move to end of levels
-        int saveDataLevelsCount = reader.ReadInt16();
+        // The total is rewritten too: an older file may hold fewer levels than are written here.
+        writer.Write(Convert.ToInt16(GameManager.maxLevelBuildIndex));
 
         for (int i = 1; i <= GameManager.maxLevelBuildIndex; i++)
         {
@@ -552,8 +554,13 @@ public class SaveManager : MonoBehaviour {
             reader.ReadInt16();
         }
 
+        // The themes and stats sections follow the levels; they are kept to be written back behind
+        // the new records.
+        Int16 endOfLevels = Convert.ToInt16(reader.BaseStream.Position);
+        byte[] themesAndStats = reader.ReadBytes(Convert.ToInt32(stream.Length) - endOfLevels);
+
         //after read, new level id is: saveDataLevelsCount + 1;
-        writer.BaseStream.Position = reader.BaseStream.Position;
+        writer.BaseStream.Position = endOfLevels;
         for (int i = saveDataLevelsCount + 1; i <= GameManager.maxLevelBuildIndex; i++)
         {
             Level tempLevel = new Level();
@@ -573,6 +580,15 @@ public class SaveManager : MonoBehaviour {
 
             levels.Add(tempLevel);
         }
+
+        Int16 added = Convert.ToInt16(writer.BaseStream.Position - endOfLevels);
+        writer.Write(themesAndStats);
+        reader.BaseStream.Position = offsetToThemesIndexPosition;
+        Int16 offsetToThemeData = reader.ReadInt16();
+        Int16 offsetToStatsData = reader.ReadInt16();
+        writer.BaseStream.Position = offsetToThemesIndexPosition;
+        writer.Write(Convert.ToInt16(offsetToThemeData + added));
+        writer.Write(Convert.ToInt16(offsetToStatsData + added));
 
         writer.BaseStream.Position = currentPosition;
         writer.Write(Convert.ToInt16(levels.Count));

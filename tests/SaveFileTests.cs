@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J10: the save file through the level scene's GameManager.Awake, which reads it.
+/// </summary>
+public class SaveFileTests : Game
+{
+    /// <summary>
+    /// A file written with 45 levels: level 3 complete with high score 4, neon unlocked and used,
+    /// 77 bombs in 9 plays.
+    /// </summary>
+    void WriteOlderFile(short version)
+    {
+        GameManager.maxLevelBuildIndex = 45;
+        Load(1);
+        SaveManager.Level level = SaveManager.FindLevel(3);
+        level.complete = true;
+        level.highScore = 4;
+        SaveManager.UpdateLevelData();
+        ThemeManager.neon.unlocked = true;
+        ThemeManager.activeTheme = ThemeManager.neon;
+        StatsManager.bombsDropped = 77;
+        StatsManager.levelPlays = 9;
+        SaveManager.UpdateStatsData();
+        Restart();
+        byte[] file = File.ReadAllBytes(SaveFile);
+        BitConverter.GetBytes(version).CopyTo(file, 5);
+        File.WriteAllBytes(SaveFile, file);
+        GameManager.maxLevelBuildIndex = 50;
+    }
+
+    void AssertProgressKept()
+    {
+        Assert.Equal(50, SaveManager.levels.Count);
+        Assert.True(SaveManager.FindLevel(3).complete);
+        Assert.Equal(4, SaveManager.FindLevel(3).highScore);
+        Assert.Equal(1, SaveManager.themeUsed);
+        Assert.True(ThemeManager.neon.unlocked);
+        Assert.Equal(77 + 1, StatsManager.bombsDropped);
+        Assert.Equal(9 + 2, StatsManager.levelPlays);
+    }
+
+    [Theory]
+    [InlineData(6)]
+    [InlineData(5)]
+    public void UpdateThatAddsLevelsKeepsProgress(short version)
+    {
+        WriteOlderFile(version);
+        Load(46);
+        Assert.Equal(1, SaveManager.themeUsed);
+        Win();
+        Progress.CheckProgress(new LevelPlay { levelPlayed = 30, success = true });
+        Restart();
+        Load(1);
+        AssertProgressKept();
+        Assert.True(SaveManager.FindLevel(46).complete);
+        Assert.True(SaveManager.FindLevel(47).unlocked);
+        Assert.True(ThemeManager.chromatic.unlocked);
+        Assert.DoesNotContain("Exception", Log);
+    }
+}

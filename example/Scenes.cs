@@ -63,7 +63,7 @@ public static class Scenes
     /// <summary>
     /// A ground with a cube on it, a spawner above them and the Drop Bar between.
     /// </summary>
-    static void Level()
+    public static void Level()
     {
         GameObject manager = new GameObject("GameManager");
         manager.AddComponent<SaveManager>();
@@ -107,7 +107,7 @@ public static class Scenes
         GameObject ground = Child(level, "Ground", 0, -0.75f);
         ground.transform.localScale = new Vector3(3, 0.5f, 1);
         ground.AddComponent<BoxCollider2D>();
-        ground.AddComponent<SpriteRenderer>();
+        ground.AddComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
         GameObject cube = Object.Instantiate(Resources.Load("Cube") as GameObject);
         cube.name = "Cube";
         cube.transform.SetParent(objects.transform, false);

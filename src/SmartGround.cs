@@ -40,7 +40,7 @@ public class SmartGround : MonoBehaviour {
     
     void Activate()
     {
-        // Active grounds show the full panel texture, collide and keep their alpha.
+        // Active grounds show the full panel texture, collide and are fully opaque.
         GetComponent<Renderer>().materials[0].mainTexture = Resources.Load("CornerPanelRadius_0px_Stroke_20px_Full") as Texture;
         GetComponent<Collider2D>().enabled = true;
         GetComponent<Renderer>().materials[0].color = ChangeOpacity(GetComponent<Renderer>().materials[0].color, 1f);
@@ -49,20 +49,20 @@ public class SmartGround : MonoBehaviour {
 
     void Deactivate()
     {
-        // Inactive grounds show the outline texture, let objects pass and drop to a quarter of the
-        // current alpha.
+        // Inactive grounds show the outline texture, let objects pass and keep a quarter of full
+        // opacity.
         GetComponent<Renderer>().materials[0].mainTexture = Resources.Load("CornerPanelRadius_0px_Stroke_20px") as Texture;
         GetComponent<Collider2D>().enabled = false;
         GetComponent<Renderer>().materials[0].color = ChangeOpacity(GetComponent<Renderer>().materials[0].color, 0.25f);
     }
 
     /// <summary>
-    /// Multiplies the alpha, so the results build up. For example, deactivating twice gives 1 *
-    /// 0.25 * 0.25 = 0.0625.
+    /// Sets the alpha to that fraction of full opacity, so switching back and forth does not
+    /// build up.
     /// </summary>
     Color ChangeOpacity(Color color, float percentage)
     {
-        Color newC = new Color(color.r, color.g, color.b, color.a * percentage);
+        Color newC = new Color(color.r, color.g, color.b, percentage);
         return newC;
     }
 }

@@ -93,15 +93,18 @@ public abstract class Game : IDisposable
 
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
-    protected static Text Text(string path)
+    /// <summary>
+    /// The part under a root object, active or not, whose path ends with the given one.
+    /// </summary>
+    protected static T Part<T>(string root, string path) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType<Text>().Last(t => Scenes.Path(t.transform).EndsWith(path));
+        return Find(root).GetComponentsInChildren<T>(true).Single(c => ("/" + Scenes.Path(c.transform)).EndsWith("/" + path));
     }
 
-    protected static Button Button(string path)
-    {
-        return UnityEngine.Object.FindObjectsOfType<Button>().Last(b => Scenes.Path(b.transform).EndsWith(path));
-    }
+    protected static string Hud(string path) { return Part<Text>("Canvas(Clone)", path).text; }
+    protected static string Panel(string path) { return Part<Text>("Completion Panel Canvas(Clone)", path).text; }
 
-    protected static T Component<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
+    protected static GameManager Manager { get { return Find("GameManager").GetComponent<GameManager>(); } }
+
+    protected static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
 }

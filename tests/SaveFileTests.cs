@@ -61,4 +61,37 @@ public class SaveFileTests : Game
         Assert.True(ThemeManager.chromatic.unlocked);
         Assert.DoesNotContain("Exception", Log);
     }
+
+    [Fact]
+    public void ProgressReadAtTheNextStartAndResetFromHome()
+    {
+        Load(1);
+        Win();
+        Restart();
+        Load(0);
+        Assert.True(SaveManager.FindLevel(2).unlocked);
+        Click("Reset Save Data");
+        Assert.False(SaveManager.FindLevel(2).unlocked);
+        Restart();
+        Load(0);
+        Assert.False(SaveManager.FindLevel(1).complete);
+        Assert.Equal(32767, SaveManager.FindLevel(1).highScore);
+        Assert.Equal(0, StatsManager.levelPlays);
+    }
+
+    [Fact]
+    public void UnreadableFileIsResetToDefaults()
+    {
+        Directory.CreateDirectory(saveFolder);
+        File.WriteAllBytes(SaveFile, new byte[] { 4, 66, 79, 77, 66, 6, 0, 13, 0 });
+        Load(1);
+        Assert.Contains("EndOfStreamException", Log);
+        Assert.Equal(50, SaveManager.levels.Count);
+        Assert.True(SaveManager.FindLevel(1).unlocked);
+        Assert.False(SaveManager.FindLevel(2).unlocked);
+        Win();
+        Restart();
+        Load(1);
+        Assert.True(SaveManager.FindLevel(1).complete);
+    }
 }

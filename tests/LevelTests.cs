@@ -79,6 +79,21 @@ public class LevelTests : Game
     }
 
     [Fact]
+    public void DragPansCameraWithinItsLimits()
+    {
+        Load(1);
+        for (int drag = 0; drag < 2; drag++)
+        {
+            Host.Touch(TouchPhase.Moved, new Vector2(240, 400), new Vector2(0, 100));
+            Host.Step();
+        }
+        Assert.Equal(-3f, Camera.main.transform.position.y, 3);
+        Host.Touch(TouchPhase.Moved, new Vector2(240, 400), new Vector2(0, -50));
+        Host.Step();
+        Assert.Equal(-3f + 1.3f, Camera.main.transform.position.y, 3);
+    }
+
+    [Fact]
     public void BombOffScreenIsCulledAndReused()
     {
         Load(1);

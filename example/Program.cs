@@ -38,6 +38,11 @@ while ((line = Console.ReadLine()) != null)
             Host.Run(Number(word[1]));
             break;
         case "load":
+            // As the game's own loads do: time runs and the static lists of the scene left go.
+            Time.timeScale = 1;
+            GameObjectUtil.ClearObjectPools();
+            BombManager.ClearObjectPools();
+            ObjectManager.ClearObjects();
             SceneManager.LoadScene(int.Parse(word[1]));
             Host.Step();
             break;

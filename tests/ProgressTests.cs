@@ -29,15 +29,18 @@ public class ProgressTests : Game
         Win();
     }
 
-    [Fact]
-    public void ChromaticThemeKeepsGroundColourAndPlainHint()
+    [Theory]
+    [InlineData(2, "Chromatic Main Camera(Clone)")]
+    [InlineData(3, "Sepia Main Camera(Clone)")]
+    public void OtherThemesSwapCameraButKeepGroundColourAndPlainHint(int theme, string camera)
     {
         Load(1);
-        ThemeManager.activeTheme = ThemeManager.chromatic;
+        ThemeManager.activeTheme = ThemeManager.themes.Find(t => t.ID == theme);
         Restart();
         Load(1);
         Host.Step();
-        Assert.Equal("Chromatic Main Camera(Clone)", Camera.main.name);
+        Assert.Equal(camera, Camera.main.name);
+        Assert.Same(Camera.main.transform, Find("Game UI Blur").transform.parent);
         Assert.Equal(0.5f, Find("Ground").GetComponent<SpriteRenderer>().color.r);
         Assert.NotNull(Find("Hint Canvas(Clone)"));
     }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 // The start: loads the build index given (1 by default), then plays the commands read from
 // standard input, one a line, and after each prints the active Texts, Buttons and hints.
 Scenes.Register();
-SceneManager.LoadScene(args.Length > 0 ? int.Parse(args[0]) : 1);
+Scenes.Load(args.Length > 0 ? int.Parse(args[0]) : 1);
 Host.Step();
 Show();
 string line;
@@ -38,12 +38,7 @@ while ((line = Console.ReadLine()) != null)
             Host.Run(Number(word[1]));
             break;
         case "load":
-            // As the game's own loads do: time runs and the static lists of the scene left go.
-            Time.timeScale = 1;
-            GameObjectUtil.ClearObjectPools();
-            BombManager.ClearObjectPools();
-            ObjectManager.ClearObjects();
-            SceneManager.LoadScene(int.Parse(word[1]));
+            Scenes.Load(int.Parse(word[1]));
             Host.Step();
             break;
         default:

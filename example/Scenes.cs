@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
@@ -14,6 +15,19 @@ public static class Scenes
     {
         Host.RegisterScene(0, Home);
         for (int i = 1; i <= GameManager.maxLevelBuildIndex; i++) Host.RegisterScene(i, Level);
+    }
+
+    /// <summary>
+    /// Loads a build index as the editor does; as the game's own loads do, time runs again and the
+    /// static lists of the scene left are cleared.
+    /// </summary>
+    public static void Load(int buildIndex)
+    {
+        Time.timeScale = 1;
+        GameObjectUtil.ClearObjectPools();
+        BombManager.ClearObjectPools();
+        ObjectManager.ClearObjects();
+        SceneManager.LoadScene(buildIndex);
     }
 
     /// <summary>

@@ -42,9 +42,6 @@ public abstract class Game : IDisposable
         SaveManager.levels.Clear();
         SaveManager.themeUsed = 0;
         StatsManager.ResetStats();
-        ObjectManager.ClearObjects();
-        GameObjectUtil.ClearObjectPools();
-        BombManager.ClearObjectPools();
     }
 
     public void Dispose()
@@ -59,7 +56,7 @@ public abstract class Game : IDisposable
 
     protected static void Load(int buildIndex)
     {
-        SceneManager.LoadScene(buildIndex);
+        Scenes.Load(buildIndex);
         Host.Step();
     }
 

@@ -85,7 +85,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera[] allCameras { get { return Host.components.OfType<Camera>().Where(c => c.live).ToArray(); } }

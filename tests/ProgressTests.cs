@@ -16,11 +16,16 @@ public class ProgressTests : Game
         ThemeManager.neon.unlocked = true;
         ThemeManager.activeTheme = ThemeManager.neon;
         Restart();
+        Host.RegisterScene(1, () =>
+        {
+            Scenes.Level();
+            Find("Main Camera").GetComponent<PanCamera>().bottomLimit = -6;
+        });
         Load(1);
         Host.Step();
         Camera main = Camera.main;
         Assert.Equal("Neon Main Camera(Clone)", main.name);
-        Assert.Equal(-3f, main.GetComponent<PanCamera>().bottomLimit);
+        Assert.Equal(-6f, main.GetComponent<PanCamera>().bottomLimit);
         Assert.Equal(1.3f, main.GetComponent<PanCamera>().speed);
         Assert.Same(main.transform, Find("Game UI Blur").transform.parent);
         Assert.Equal(Color.white, Find("Ground").GetComponent<SpriteRenderer>().color);

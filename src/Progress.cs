@@ -17,21 +17,21 @@ public class Progress : MonoBehaviour {
             ThemeManager.neon.unlocked = true;
             SaveManager.UpdateThemeData();
             Debug.Log("Achievement - Neon Theme Unlocked! - Level 15 - unlocked");
-            GPGServicesManager.UnlockAchievement("ACHIEVEMENT_ID_NEON_THEME", false);
+            GPGServicesManager.UnlockAchievement(KnockOffConstants.achievement_neon_theme_unlocked, false);
         }
         if (levelplay.success && levelplay.levelPlayed == 30)
         {
             ThemeManager.chromatic.unlocked = true;
             SaveManager.UpdateThemeData();
             Debug.Log("Achievement - Chromatic Theme Unlocked! - Level 30 - unlocked");
-            GPGServicesManager.UnlockAchievement("ACHIEVEMENT_ID_CHROMATIC_THEME", false);
+            GPGServicesManager.UnlockAchievement(KnockOffConstants.achievement_chromatic_theme_unlocked, false);
         }
         if (levelplay.success && levelplay.levelPlayed == 45)
         {
             ThemeManager.sepia.unlocked = true;
             SaveManager.UpdateThemeData();
             Debug.Log("Achievement - Sepia Theme Unlocked! - Level 45 - unlocked");
-            GPGServicesManager.UnlockAchievement("ACHIEVEMENT_ID_SEPIA_THEME", false);
+            GPGServicesManager.UnlockAchievement(KnockOffConstants.achievement_sepia_theme_unlocked, false);
         }
     }
 }

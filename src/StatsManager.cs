@@ -20,12 +20,12 @@ public class StatsManager : MonoBehaviour {
         bombsDropped += bombs;
         levelPlays += plays;
         SaveManager.UpdateStatsData();
-        GPGServicesManager.IncrementAchievement("ACHIEVEMENT_ID_BOMBS_DROPPED_1", bombs);
-        GPGServicesManager.IncrementAchievement("ACHIEVEMENT_ID_BOMBS_DROPPED_2", bombs);
+        GPGServicesManager.IncrementAchievement(KnockOffConstants.achievement_1000_bombs_released, bombs);
+        GPGServicesManager.IncrementAchievement(KnockOffConstants.achievement_10000_bombs_released, bombs);
         // Checked on every update after the threshold is passed, so the unlock call is repeated.
         if (bombsDropped >= 1000000)
         {
-            GPGServicesManager.UnlockAchievement("ACHIEVEMENT_ID_MILLION_BOMBS", false);
+            GPGServicesManager.UnlockAchievement(KnockOffConstants.achievement_one_million_bombs_released, false);
         }
     }
 }

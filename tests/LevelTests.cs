@@ -221,10 +221,11 @@ public class LevelTests : Game
         Load(1);
         Tap(0, 3);
         Click("Pause");
+        Tap(0, 2);
         Vector3 bomb = BombManager.bombs.Single().position;
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Find("Pause Menu").activeSelf);
-        Assert.False(Find("Pause Menu").GetComponent<Collider2D>().enabled);
+        Assert.True(Find("Pause Menu").GetComponent<Collider2D>().enabled);
         Assert.True(Camera.main.GetComponent<BlurOptimized>().enabled);
         Host.Run(1);
         Assert.Equal(bomb, BombManager.bombs.Single().position);

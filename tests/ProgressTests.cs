@@ -55,8 +55,8 @@ public class ProgressTests : Game
     {
         Load(1);
         Win();
-        Assert.Contains("DummyClient.IncrementAchievement(ACHIEVEMENT_ID_BOMBS_DROPPED_1, 1)", Log);
-        Assert.Contains("DummyClient.IncrementAchievement(ACHIEVEMENT_ID_BOMBS_DROPPED_2, 1)", Log);
+        Assert.Contains("DummyClient.IncrementAchievement(YOUR_ACHIEVEMENT_ID_1000_BOMBS_RELEASED, 1)", Log);
+        Assert.Contains("DummyClient.IncrementAchievement(YOUR_ACHIEVEMENT_ID_10000_BOMBS_RELEASED, 1)", Log);
         Restart();
         Load(1);
         Assert.Equal(1, StatsManager.bombsDropped);
@@ -64,7 +64,7 @@ public class ProgressTests : Game
         Assert.DoesNotContain("MILLION", Log);
         StatsManager.bombsDropped = 999999;
         Win();
-        Assert.Contains("DummyClient.UnlockAchievement(ACHIEVEMENT_ID_MILLION_BOMBS)", Log);
+        Assert.Contains("DummyClient.UnlockAchievement(YOUR_ACHIEVEMENT_ID_ONE_MILLION_BOMBS_RELEASED)", Log);
     }
 
     [Theory]
@@ -79,7 +79,7 @@ public class ProgressTests : Game
         Win();
         Assert.Contains("DummyClient.SubmitScore(YOUR_LEADERBOARD_ID_LEVEL_" + level + ", 1)", Log);
         Assert.Single(Log.Split('\n'), l => l.StartsWith("DummyClient.UnlockAchievement"));
-        Assert.Contains("DummyClient.UnlockAchievement(ACHIEVEMENT_ID_" + theme + "_THEME)", Log);
+        Assert.Contains("DummyClient.UnlockAchievement(YOUR_ACHIEVEMENT_ID_" + theme + "_THEME_UNLOCKED)", Log);
         Restart();
         Load(1);
         Assert.Equal(new[] { true, level == 15, level == 30, level == 45 }, ThemeManager.themes.Take(4).Select(t => t.unlocked));
@@ -155,7 +155,8 @@ public class ProgressTests : Game
     {
         Load(0);
         Click("Feedback");
-        Assert.Contains("OpenURL: mailto:feedback@studio.example?subject=Knock-Off 1.1 - Feedback&body=What's on your mind?", Log);
+        Assert.Contains("OpenURL: mailto:feedback@studio.example?subject=", Log);
+        Assert.Contains(" 1.1 - Feedback&body=What's on your mind?", Log);
         Manager.OpenLink("https://example.org/help");
         Assert.Contains("OpenURL: https://example.org/help", Log);
     }

@@ -185,7 +185,11 @@ namespace UnityEngine
             clone.transform.localScale = transform.localScale;
             clone.transform.localEuler = transform.localEuler;
             foreach (Component c in components.Where(c => !(c is Transform) && !c.destroyed))
-                clone.Attach((Component)Activator.CreateInstance(c.GetType(), true));
+            {
+                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                if (c is Behaviour) ((Behaviour)copy).isEnabled = ((Behaviour)c).isEnabled;
+                clone.Attach(copy);
+            }
             foreach (Transform child in transform.children)
                 child.gameObject.CloneInto(clone.transform);
             return clone;
@@ -211,7 +215,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool isEnabled = true;
+        internal bool isEnabled = true;
         internal bool live, started;
 
         public bool enabled

@@ -3,6 +3,7 @@
 // the Resources folder beside the program.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -151,8 +152,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// &lt;GameObject name tag active components&gt; with nested children; components lists type
-        /// names, and the root's name defaults to the file's.
+        /// &lt;GameObject name tag active scale components disabled&gt; with nested children; scale is
+        /// "x y", components lists type names, disabled those of them added disabled, and the root's
+        /// name defaults to the file's.
         /// </summary>
         static GameObject Prefab(XElement element, Transform parent, string name)
         {
@@ -160,10 +162,19 @@ namespace UnityEngine
             go.tag = (string)element.Attribute("tag") ?? go.tag;
             if ((string)element.Attribute("active") == "false") go.SetActive(false);
             if (parent != null) go.transform.SetParent(parent, false);
-            foreach (string type in ((string)element.Attribute("components") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            float[] scale = Names(element, "scale").Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            if (scale.Length == 2) go.transform.localScale = new Vector3(scale[0], scale[1], 1);
+            foreach (string type in Names(element, "components"))
                 go.AddComponentQuietly(ComponentType(type));
+            foreach (string type in Names(element, "disabled"))
+                ((Behaviour)go.GetComponent(ComponentType(type))).enabled = false;
             foreach (XElement child in element.Elements("GameObject")) Prefab(child, go.transform, null);
             return go;
+        }
+
+        static string[] Names(XElement element, string attribute)
+        {
+            return ((string)element.Attribute(attribute) ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         static Type ComponentType(string name)

@@ -72,6 +72,17 @@ public static class Scenes
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         new GameObject("Feedback").AddComponent<Button>().onClick.AddListener(gm.SendEmail);
         new GameObject("Reset Save Data").AddComponent<Button>().onClick.AddListener(save.ResetSaveDataButton);
+        new GameObject("Level Selection") { tag = "Levels" };
+        string[] names = { "Classic", "Neon", "Chromatic", "Sepia" };
+        ThemeManager.Theme[] themes = { ThemeManager.classic, ThemeManager.neon, ThemeManager.chromatic, ThemeManager.sepia };
+        for (int i = 0; i < names.Length; i++)
+        {
+            ThemeManager.Theme theme = themes[i];
+            GameObject button = new GameObject(names[i]);
+            button.AddComponent<Button>().onClick.AddListener(() => ThemeManager.activeTheme = theme);
+            button.AddComponent<ThemeButton>().theme = theme;
+        }
+        new GameObject("Website").AddComponent<Button>().onClick.AddListener(() => gm.OpenLink("https://studio.example"));
     }
 
     /// <summary>
@@ -130,5 +141,18 @@ public static class Scenes
         Set(spawner, "spawnSpeed", 5f);
         Child(null, "Drop Bar", 0, 1);
         Set(Child(null, "Score Label", 0, 0).AddComponent<TranslateText>(), "phraseName", "score_text");
+    }
+}
+
+/// <summary>
+/// A home screen theme button: interactable once the save file read in the Awakes unlocks its theme.
+/// </summary>
+public class ThemeButton : MonoBehaviour
+{
+    public ThemeManager.Theme theme;
+
+    void Start()
+    {
+        GetComponent<Button>().interactable = theme.unlocked;
     }
 }

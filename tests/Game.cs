@@ -88,6 +88,20 @@ public abstract class Game : IDisposable
         Assert.True(Find("Completion Panel") != null, Log);
     }
 
+    /// <summary>
+    /// Chooses a theme with its home screen button, refused while locked, after unlocking it in the
+    /// save file.
+    /// </summary>
+    protected static void ChooseTheme(string button)
+    {
+        Load(0);
+        Assert.False(Scenes.Click(button));
+        ThemeManager.themes.Find(t => t.name == button.ToLower()).unlocked = true;
+        SaveManager.UpdateThemeData();
+        Load(0);
+        Click(button);
+    }
+
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
     /// <summary>

@@ -12,9 +12,7 @@ public class ProgressTests : Game
     [Fact]
     public void SavedNeonThemeAppliedAtLevelStart()
     {
-        Load(1);
-        ThemeManager.neon.unlocked = true;
-        ThemeManager.activeTheme = ThemeManager.neon;
+        ChooseTheme("Neon");
         Restart();
         Host.RegisterScene(1, () =>
         {
@@ -35,12 +33,11 @@ public class ProgressTests : Game
     }
 
     [Theory]
-    [InlineData(2, "Chromatic Main Camera(Clone)")]
-    [InlineData(3, "Sepia Main Camera(Clone)")]
-    public void OtherThemesSwapCameraButKeepGroundColourAndPlainHint(int theme, string camera)
+    [InlineData("Chromatic", "Chromatic Main Camera(Clone)")]
+    [InlineData("Sepia", "Sepia Main Camera(Clone)")]
+    public void OtherThemesSwapCameraButKeepGroundColourAndPlainHint(string theme, string camera)
     {
-        Load(1);
-        ThemeManager.activeTheme = ThemeManager.themes.Find(t => t.ID == theme);
+        ChooseTheme(theme);
         Restart();
         Load(1);
         Host.Step();
@@ -157,7 +154,7 @@ public class ProgressTests : Game
         Click("Feedback");
         Assert.Contains("OpenURL: mailto:feedback@studio.example?subject=", Log);
         Assert.Contains(" 1.1 - Feedback&body=What's on your mind?", Log);
-        Manager.OpenLink("https://example.org/help");
-        Assert.Contains("OpenURL: https://example.org/help", Log);
+        Click("Website");
+        Assert.Contains("OpenURL: https://studio.example", Log);
     }
 }

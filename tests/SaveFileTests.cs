@@ -20,8 +20,7 @@ public class SaveFileTests : Game
         level.complete = true;
         level.highScore = 4;
         SaveManager.UpdateLevelData();
-        ThemeManager.neon.unlocked = true;
-        ThemeManager.activeTheme = ThemeManager.neon;
+        ChooseTheme("Neon");
         StatsManager.bombsDropped = 77;
         StatsManager.levelPlays = 9;
         SaveManager.UpdateStatsData();

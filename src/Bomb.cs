@@ -68,7 +68,7 @@ public class Bomb : MonoBehaviour
         // example, ratioFactor 1, reach 3 and distance 1 give (±2, ±2) × explosionForce 7 = ±14
         // impulse per axis.
         float explosionBLR = explosionArea * RTS.ratioFactor;
-        Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, explosionArea);
+        Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, explosionBLR);
         foreach (Collider2D col in cols)
         {                        
             // Only bodies with a Rigidbody2D are pushed.

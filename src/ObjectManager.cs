@@ -69,7 +69,7 @@ public class ObjectManager : MonoBehaviour
             // the win effect spawns.
             if (objects.Count == 1)
             {
-                lastObject = obj;
+                lastObject = objects[0];
             }
             
             if (lastObject != null)

@@ -12,10 +12,10 @@ public class ObjectPool : MonoBehaviour
     private RecycleGameObject CreateInstance(Vector3 pos)
     {
         RecycleGameObject clone = Instantiate(prefab);
-        clone.transform.position = pos;
-        // With worldPositionStays false, the values just set as world position become the local
-        // position under the pool.
+        // Parented first, keeping its local transform, so pos is its world position as for a reused
+        // instance.
         clone.transform.SetParent(transform, false);
+        clone.transform.position = pos;
         poolInstances.Add(clone);
         return clone;
     }

@@ -18,8 +18,8 @@ public class OldSaveManager : MonoBehaviour
 
     [SerializeField] private GameManager gm;
     /// <summary>
-    /// Static so Read and Write work without an instance. Read and the default Write branch append
-    /// to it, so it must be cleared before reloading.
+    /// Static so Read and Write work without an instance. A version 2 Read and the default Write
+    /// branch append to it, so it must be cleared before reloading; a version 3 Read refills it.
     /// </summary>
     public static List<Level> levels = new List<Level>();
     public static string bytes = string.Empty;
@@ -54,25 +54,25 @@ public class OldSaveManager : MonoBehaviour
         // A null path falls back to the same file that Awake stores in saveDataFilePath.
         if (filePath == null)
             filePath = Application.persistentDataPath + "/save_data.bomb";
-        // OpenOrCreate does not truncate, so a buffer shorter than the existing file leaves its
-        // old trailing bytes in place.
-        FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate);
+        // Create truncates, so a buffer shorter than the existing file leaves none of its old bytes.
+        using FileStream stream = new FileStream(filePath, FileMode.Create);
         List<byte> buffer = new List<byte>();
         buffer.Add(Convert.ToByte(currentFileVersion));
 
-        // fileVersion picks the source of the records, not the output layout. Versions 1–3 rewrite
-        // given levels after an S marker; anything else builds fresh defaults.
+        // fileVersion picks the source of the records, not the output layout, which is always an S
+        // marker, the records and a T terminator. Versions 1–3 rewrite given levels; anything else
+        // builds fresh defaults.
         switch (fileVersion)
         {
             case 1:
             case 2:
             case 3:
                 buffer.Add(Convert.ToByte('S'));
-                for (var i = 1; i < GameManager.maxLevelBuildIndex; i++)
+                for (var i = 1; i <= saveDataLevelCount; i++)
                 {
                     Level tempLevel;
                     // The static levels list wins. saveDataLevels is used only when levels is
-                    // empty, and it must hold every ID from 1 to maxLevelBuildIndex - 1.
+                    // empty, and it must hold every ID from 1 to saveDataLevelCount.
                     if (levels.Count == 0)
                         tempLevel = saveDataLevels.Find(x => x.levelID == i);
                     else
@@ -117,6 +117,7 @@ public class OldSaveManager : MonoBehaviour
                 break;
             default:
                 // Fresh data: only level 1 is unlocked. Each record is also appended to levels.
+                buffer.Add(Convert.ToByte('S'));
                 for (var i = 1; i <= GameManager.maxLevelBuildIndex; i++)
                 {
                     Level level = new Level();
@@ -134,6 +135,7 @@ public class OldSaveManager : MonoBehaviour
 
                 break;
         }
+        buffer.Add(Convert.ToByte('T'));
 
 
         // Logs the written bytes as space-separated decimal values.
@@ -196,7 +198,7 @@ public class OldSaveManager : MonoBehaviour
     {
         if (filePath == null)
             filePath = Application.persistentDataPath + "/save_data.bomb";
-        FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate);
+        using FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate);
         // An empty or newly created file takes the else branch and receives default data.
         if (stream != null && stream.Length > 0)
         {
@@ -317,16 +319,29 @@ public class OldSaveManager : MonoBehaviour
 
                     break;
                 case 3:
-                    // Version 3 starts with an S marker, then bytes are counted up to a T
-                    // terminator.
+                    // Version 3 starts with an S marker, then 4-byte records are counted up to a T
+                    // terminator or the end of a file written without one. Only a record's first
+                    // byte, its level ID, is compared, so a high score of 84 ('T') ends nothing.
                     if (reader.ReadByte() == Convert.ToByte('S'))
                     {
                         int aa = 0;
-                        while (reader.ReadByte() != 'T')
+                        while (reader.BaseStream.Position < reader.BaseStream.Length && reader.ReadByte() != 'T')
                         {
-                            aa++;
+                            reader.ReadBytes(3);
+                            aa += 4;
                         }
+                        reader.BaseStream.Position = 2;
                         byte[] levelBytes = reader.ReadBytes(aa);
+                        levels.Clear();
+                        for (int i = 0; i < aa; i += 4)
+                        {
+                            Level tmpLevel = new Level();
+                            tmpLevel.levelID = levelBytes[i];
+                            tmpLevel.unlocked = Convert.ToBoolean(levelBytes[i + 1]);
+                            tmpLevel.complete = Convert.ToBoolean(levelBytes[i + 2]);
+                            tmpLevel.highScore = levelBytes[i + 3];
+                            levels.Add(tmpLevel);
+                        }
                     }
                     else
                     {

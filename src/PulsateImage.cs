@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fades the Image's alpha down and up in steps of one, flipping direction at 255 and at 1.
+/// Fades the Image's alpha down and up in steps of 1/255, flipping direction at 1 and at 1/255.
 /// </summary>
 public class PulsateImage : MonoBehaviour {
 
@@ -18,18 +18,18 @@ public class PulsateImage : MonoBehaviour {
         c = GetComponent<Image>().color;
         if (countUp)
         {
-            c.a = GetComponent<Image>().color.a + 1f;
+            c.a = GetComponent<Image>().color.a + 1f / 255f;
         }
         if (!countUp)
         {
-            c.a = GetComponent<Image>().color.a - 1f;
+            c.a = GetComponent<Image>().color.a - 1f / 255f;
         }
-        // The direction only flips on an exact match, so the alpha must land on exactly 255 or 1.
-        if (GetComponent<Image>().color.a == 255f)
+        // The direction flips once the alpha reaches either end, so any start alpha pulses.
+        if (GetComponent<Image>().color.a >= 1f)
         {
             countUp = false;
         }
-        if (GetComponent<Image>().color.a == 1f)
+        if (GetComponent<Image>().color.a <= 1f / 255f)
         {
             countUp = true;
         }

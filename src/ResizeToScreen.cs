@@ -28,8 +28,8 @@ public class ResizeToScreen : MonoBehaviour {
         float targetFactor = 1;
 
         // In portrait the scale is the screen ratio over 480/800 = 0.6, so a 0.5625 screen scales
-        // to 0.9375. LandscapeLeft keeps a scale of 1.
-        if (Screen.orientation != ScreenOrientation.LandscapeLeft)
+        // to 0.9375. LandscapeLeft and LandscapeRight keep a scale of 1.
+        if (Screen.orientation != ScreenOrientation.LandscapeLeft && Screen.orientation != ScreenOrientation.LandscapeRight)
             targetFactor = value / (startRes.x / startRes.y);
 
         //resize transform

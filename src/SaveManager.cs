@@ -139,7 +139,7 @@ public class SaveManager : MonoBehaviour {
         for (int i = 0; i < notExist; i++)
         {
             ThemeManager.Theme tempTheme;
-            tempThemes.Add(tempTheme = ThemeManager.themes.ToArray()[tempThemes.Count + i]);
+            tempThemes.Add(tempTheme = ThemeManager.themes.ToArray()[tempThemes.Count]);
         }
 
         // Names are set by ID 0-3. A theme with any other ID keeps the name it already has.

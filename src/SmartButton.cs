@@ -16,10 +16,10 @@ public class SmartButton : MonoBehaviour {
     {
         // Uses the first linked ground as the reference state, so at least one linked ground must
         // exist.
-        bool target = ((GetComponent<SmartGroundLinker>().otherLinkers)[0]).GetComponent<SmartGround>().activated;
+        bool target = (otherlinkers[0]).GetComponent<SmartGround>().activated;
 
         //change other elements
-        for (int i = 0; i < GetComponent<SmartGroundLinker>().otherLinkers.Length; i++)
+        for (int i = 0; i < otherlinkers.Length; i++)
         {
             (otherlinkers[i]).GetComponent<SmartGround>().activated = !target;
         }
@@ -31,8 +31,8 @@ public class SmartButton : MonoBehaviour {
 
     void Start()
     {
-        //get all other linkers
-        otherlinkers = GetComponent<SmartGroundLinker>().otherLinkers;
+        // Other linkers with a SmartGround; another button with the same ID has none.
+        otherlinkers = System.Array.FindAll(GetComponent<SmartGroundLinker>().otherLinkers, l => l.GetComponent<SmartGround>() != null);
         // Links are read in Start, after every linker has filled otherLinkers in Awake.
         for (int i = 0; i < otherlinkers.Length; i++)
         {

@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class ThemeManager : MonoBehaviour {
-	public static Theme theme = classic;
 	public static Theme classic = new Theme();
 	public static Theme neon = new Theme();
 	public static Theme chromatic = new Theme();
 	public static Theme sepia = new Theme();
+	public static Theme theme = classic;
 
 	public static List<Theme> themes = new List<Theme>();
 
@@ -34,6 +34,7 @@ public class ThemeManager : MonoBehaviour {
 		{return theme;}
 	}
 	void Awake () {
+		themes.Clear();
 		classic.ID = 0;
 		classic.name = "classic";
 		// Only classic starts unlocked; the other themes rely on bool's default of false.

@@ -128,6 +128,9 @@ public class ElementTests : Game
             push.transform.SetParent(button.transform, false);
             push.AddComponent<ButtonPush>();
             push.AddComponent<Animator>();
+            GameObject second = Scenes.Child(null, "Second Smart Button", 58, 0);
+            second.AddComponent<SmartGroundLinker>().ID = 1;
+            second.AddComponent<SmartButton>();
             on = Ground("Smart Ground On", 1, true, 52);
             off = Ground("Smart Ground Off", 1, false, 54);
             other = Ground("Smart Ground Other", 2, true, 56);
@@ -196,6 +199,7 @@ public class ElementTests : Game
         {
             scroll = Scenes.Child(null, "Water", 0, 0).AddComponent<ConstantOffsetWithScale>().GetComponent<MeshRenderer>().material;
             image = Scenes.Child(null, "Glow", 0, 0).AddComponent<Image>();
+            image.color = new Color(1, 1, 1, 0.5f);
             image.gameObject.AddComponent<PulsateImage>();
         });
         Tap(0, 2);
@@ -212,12 +216,12 @@ public class ElementTests : Game
         Assert.True(scroll.GetTextureOffset("_MainTex").y < -0.01f);
         Assert.Equal(1.344f, scroll.GetTextureScale("_MainTex").x, 3);
         float highest = 0;
-        for (int step = 0; step < 300; step++)
+        for (int step = 0; step < 400; step++)
         {
             Host.Step();
             highest = Math.Max(highest, image.color.a);
         }
-        Assert.Equal(256f, highest);
-        Assert.True(image.color.a < 256f - 100);
+        Assert.InRange(highest, 1f, 1f + 2f / 255);
+        Assert.True(image.color.a < highest - 0.3f);
     }
 }

@@ -33,10 +33,14 @@ public abstract class Game : IDisposable
     protected static void Restart()
     {
         Host.Clear();
+        Screen.width = 480;
+        Screen.height = 800;
+        Screen.orientation = ScreenOrientation.Portrait;
         GameManager.maxLevelBuildIndex = 50;
         GameManager.loadLevelSelection = false;
         typeof(GameManager).GetField("adShowCounter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         ThemeManager.themes.Clear();
+        ThemeManager.themesTotal = 4;
         ThemeManager.theme = ThemeManager.classic;
         ThemeManager.neon.unlocked = ThemeManager.chromatic.unlocked = ThemeManager.sepia.unlocked = false;
         SaveManager.levels.Clear();

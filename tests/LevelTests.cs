@@ -91,6 +91,15 @@ public class LevelTests : Game
         Host.Touch(TouchPhase.Moved, new Vector2(240, 400), new Vector2(0, -50));
         Host.Step();
         Assert.Equal(-3f + 1.3f, Camera.main.transform.position.y, 3);
+        Screen.width = 800;
+        Screen.height = 480;
+        Screen.orientation = ScreenOrientation.LandscapeRight;
+        for (int drag = 0; drag < 3; drag++)
+        {
+            Host.Touch(TouchPhase.Moved, new Vector2(400, 240), new Vector2(0, 100));
+            Host.Step();
+        }
+        Assert.Equal(-3f, Camera.main.transform.position.y, 3);
     }
 
     [Fact]
@@ -129,11 +138,13 @@ public class LevelTests : Game
     {
         Load(1);
         Transform objects = Find("Objects").transform;
+        objects.position = new Vector3(1, 0, 0);
         Host.Run(1.9f);
         Assert.Single(objects.GetComponentsInChildren<Rigidbody2D>());
         Host.Run(0.2f);
         Assert.Equal(2, objects.GetComponentsInChildren<Rigidbody2D>().Length);
         Assert.True(objects.GetComponentsInChildren<Transform>().Last().position.y > 2);
+        Assert.Equal(0f, objects.GetComponentsInChildren<Transform>().Last().position.x);
         Click("Pause");
         Host.Run(6);
         Click("Pause");

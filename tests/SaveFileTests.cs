@@ -9,12 +9,13 @@ using Xunit;
 public class SaveFileTests : Game
 {
     /// <summary>
-    /// A file written with 45 levels: level 3 complete with high score 4, neon unlocked and used,
-    /// 77 bombs in 9 plays.
+    /// A file written with 45 levels and the given number of themes: level 3 complete with high
+    /// score 4, neon unlocked and used, 77 bombs in 9 plays.
     /// </summary>
-    void WriteOlderFile(short version)
+    void WriteOlderFile(short version, int themes)
     {
         GameManager.maxLevelBuildIndex = 45;
+        ThemeManager.themesTotal = themes;
         Load(1);
         SaveManager.Level level = SaveManager.FindLevel(3);
         level.complete = true;
@@ -43,11 +44,12 @@ public class SaveFileTests : Game
     }
 
     [Theory]
-    [InlineData(6)]
-    [InlineData(5)]
-    public void UpdateThatAddsLevelsKeepsProgress(short version)
+    [InlineData(6, 4)]
+    [InlineData(5, 4)]
+    [InlineData(5, 2)]
+    public void UpdateThatAddsLevelsKeepsProgress(short version, int themes)
     {
-        WriteOlderFile(version);
+        WriteOlderFile(version, themes);
         Load(46);
         Assert.Equal(1, SaveManager.themeUsed);
         Win();
@@ -76,6 +78,40 @@ public class SaveFileTests : Game
         Assert.False(SaveManager.FindLevel(1).complete);
         Assert.Equal(32767, SaveManager.FindLevel(1).highScore);
         Assert.Equal(0, StatsManager.levelPlays);
+    }
+
+    /// <summary>
+    /// The older save manager: a new file gets defaults; a version 1 file is rewritten as version 3
+    /// with the levels an update added, or with all of its own, and read back.
+    /// </summary>
+    [Fact]
+    public void OlderSaveManagerCreatesAndUpgradesItsFile()
+    {
+        Directory.CreateDirectory(saveFolder);
+        OldSaveManager.levels.Clear();
+        OldSaveManager.Read(SaveFile);
+        Assert.Equal(50, OldSaveManager.levels.Count);
+        Assert.True(OldSaveManager.FindLevel(1).unlocked);
+        Assert.False(OldSaveManager.FindLevel(2).unlocked);
+        File.WriteAllBytes(SaveFile, new byte[] { 1, 0, 1, 1, 1, 84, 2, 1, 0, 255 });
+        OldSaveManager.levels.Clear();
+        OldSaveManager.Read(SaveFile);
+        Assert.Equal(50, OldSaveManager.levels.Count);
+        Assert.Equal(84, OldSaveManager.FindLevel(1).highScore);
+        Assert.True(OldSaveManager.FindLevel(3).unlocked);
+        Assert.False(OldSaveManager.FindLevel(4).unlocked);
+        byte[] file = new byte[2 + 50 * 4];
+        file[0] = 1;
+        for (int i = 1; i <= 50; i++)
+            new byte[] { (byte)i, 1, (byte)(i == 50 ? 1 : 0), (byte)(i == 50 ? 7 : 255) }.CopyTo(file, 2 + (i - 1) * 4);
+        File.WriteAllBytes(SaveFile, file);
+        OldSaveManager.levels.Clear();
+        OldSaveManager.Read(SaveFile);
+        OldSaveManager.levels.Clear();
+        OldSaveManager.Read(SaveFile);
+        Assert.Equal(50, OldSaveManager.levels.Count);
+        Assert.True(OldSaveManager.FindLevel(50).complete);
+        Assert.Equal(7, OldSaveManager.FindLevel(50).highScore);
     }
 
     [Fact]

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float timeSinceLevelLoad { get; internal set; }
     }
 
-    public enum ScreenOrientation { Portrait, LandscapeLeft }
+    public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
 
     public static class Screen
     {

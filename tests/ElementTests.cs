@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J17 to J22: level elements, each added to level 7 beside its ground and cube, as a level designer
+/// Level elements, each added to level 7 beside its ground and cube, as a level designer
 /// places them.
 /// </summary>
 public class ElementTests : Game

@@ -6,7 +6,7 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 /// <summary>
-/// J1 to J9: a level played as the example plays it.
+/// A level played as the example plays it.
 /// </summary>
 public class LevelTests : Game
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J11 to J16: themes, stats and achievements, Play Games, ads, texts and feedback.
+/// Themes, stats and achievements, Play Games, ads, texts and feedback.
 /// </summary>
 public class ProgressTests : Game
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J10: the save file through the level scene's GameManager.Awake, which reads it.
+/// The save file through the level scene's GameManager.Awake, which reads it.
 /// </summary>
 public class SaveFileTests : Game
 {

@@ -21,7 +21,7 @@ public class Shift : MonoBehaviour {
     //current point to move to
     private int currentPoint;
     //direction of point
-    private int incrememnt = 1;
+    private int increment = 1;
 
     void Awake()
     {
@@ -29,10 +29,8 @@ public class Shift : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // A constant true lets the switch on a bool have a second case label.
-        const bool defaultValue = true;
         //shifting solid position
-        transform.localPosition = Vector2.MoveTowards(transform.transform.localPosition, points[currentPoint], speed);
+        transform.localPosition = Vector2.MoveTowards(transform.localPosition, points[currentPoint], speed);
 
         for (int i = 0; i < points.Length; i++)
         {
@@ -44,19 +42,19 @@ public class Shift : MonoBehaviour {
                 {
                     case false:
 
-                        //incriment points back and forth until end
+                        //increment points back and forth until end
                         if (currentPoint == points.Length - 1)
                         {
-                            incrememnt = -1;
+                            increment = -1;
                         }
                         if (currentPoint == 0)
                         {
-                            incrememnt = 1;
+                            increment = 1;
                         }
 
                         break;
                     // When looping, setting -1 plus the step of 1 wraps back to point 0.
-                    case defaultValue:
+                    case true:
 
                         //cycle through points
 
@@ -70,7 +68,7 @@ public class Shift : MonoBehaviour {
 
                 // The loop can match several points in one step if points repeat, advancing once
                 // per match.
-                currentPoint += incrememnt;
+                currentPoint += increment;
             }
         }
     }

@@ -24,15 +24,13 @@ public class SmartGround : MonoBehaviour {
     /// </summary>
     public void Change(bool activate)
     {
-        const bool defaultValue = true;
-
         switch (activate)
         {
             case false:
                 Deactivate();
                 break;
 
-            case defaultValue:
+            case true:
                 Activate();
                 break;
         }

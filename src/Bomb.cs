@@ -33,7 +33,7 @@ public class Bomb : MonoBehaviour
         {
             // The int overload of Random.Range excludes its maximum, so the index stays in range.
             // At least one AudioSource must exist.
-            sfx_hit = GetComponents<AudioSource>().GetValue(Random.Range(0, GetComponents<AudioSource>().Length)) as AudioSource;
+            sfx_hit = GetComponents<AudioSource>()[Random.Range(0, GetComponents<AudioSource>().Length)];
             sfx_hit.Play();
         }                
         if (coll2D.gameObject.CompareTag("Objects"))
@@ -90,10 +90,9 @@ public class Bomb : MonoBehaviour
         // A bomb that explodes on its first contact has not chosen a clip yet, so one is picked
         // here.
         if (sfx_hit == null)        
-            sfx_hit = GetComponents<AudioSource>().GetValue(Random.Range(0, GetComponents<AudioSource>().Length)) as AudioSource;
+            sfx_hit = GetComponents<AudioSource>()[Random.Range(0, GetComponents<AudioSource>().Length)];
 
-        GameObject go = null;
-        go = GameObject.Find("sfx");
+        GameObject go = GameObject.Find("sfx");
         // The sound plays on a separate "sfx" object because this bomb is removed just below. An
         // existing "sfx" object is reused for every explosion.
         if (go != null)

@@ -13,8 +13,7 @@ public class BombManager : MonoBehaviour {
     GameManager gm;
 
 	public void CreateBomb(Vector2 pos){
-		GameObject bomb = null;
-		bombs.Add((bomb = GameObjectUtil.Instantiate(Resources.Load("Bomb") as GameObject, pos)).transform);
+		bombs.Add(GameObjectUtil.Instantiate(Resources.Load("Bomb") as GameObject, pos).transform);
         gm.bombCount++;
 	}
 

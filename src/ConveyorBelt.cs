@@ -44,10 +44,7 @@ public class ConveyorBelt : MonoBehaviour {
 
 		for (int i = 0; i < touchingObjects.ToArray ().Length; i++) {
 
-            Transform T = touchingObjects.ToArray()[i];
-
-            Rigidbody2D rb = touchingObjects.ToArray()[i].GetComponent<Rigidbody2D>();
-            rb = Utilities.SearchForRigidbody(T); 
+            Rigidbody2D rb = Utilities.SearchForRigidbody(touchingObjects.ToArray()[i]);
                    
 			if(rb != null)
 			{

@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour {
         if (!GameObject.Find("SoundManager"))
         {
             
-            GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/SoundManager") as GameObject) as GameObject;
+            GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/SoundManager") as GameObject);
             // The "(Clone)" suffix is stripped so the Find by plain name above succeeds in later
             // scenes and no second copy is created.
             go.name = go.name.Remove("SoundManager".Length, "(Clone)".Length);
@@ -77,7 +77,7 @@ public class GameManager : MonoBehaviour {
 
         if (!GameObject.Find("MyEverloopController"))
         {
-            GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/MyEverloopController") as GameObject) as GameObject;
+            GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/MyEverloopController") as GameObject);
             go.name = go.name.Remove("MyEverloopController".Length, "(Clone)".Length);
             go.AddComponent<DontDestroyOnLoad>();
         }

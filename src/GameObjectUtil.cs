@@ -25,7 +25,7 @@ public class GameObjectUtil
         else
         {
 
-            returnObject = GameObject.Instantiate(prefab) as GameObject;
+            returnObject = GameObject.Instantiate(prefab);
             returnObject.transform.position = pos;
         }         
         return returnObject;

@@ -136,8 +136,7 @@ public class MenuManager : MonoBehaviour
     public void OpenCompletionPanel(bool newHighScoreSet, int highScore, int score)
     {
         completionCanvas.SetActive(true);
-        Button gpgLb = null;
-        gpgLb = completionCanvas.transform.Find("Completion Panel").Find("Buttons").Find("GPG Leaderboards")
+        Button gpgLb = completionCanvas.transform.Find("Completion Panel").Find("Buttons").Find("GPG Leaderboards")
             .GetComponent<Button>();
         if (gpgLb != null)
         {

@@ -15,7 +15,6 @@ public class ObjectManager : MonoBehaviour
 
     void Update()
     {
-        bool x = true;
         for (var i = 0; i < GetComponentsInChildren<Transform>().Length; i++)
         {
             // Registers children tagged Objects other than teleporters and water, plus anything
@@ -42,7 +41,7 @@ public class ObjectManager : MonoBehaviour
                 bottomRightX = Camera.main.GetComponent<PanCamera>().bottomLimit;
                 bottomRight = 0f;
             }
-            else if (axis == x)
+            else if (axis)
             {
                 bottomRight = Camera.main.GetComponent<PanCamera>().bottomLimit;
                 bottomRightX = 0f;
@@ -109,9 +108,8 @@ public class ObjectManager : MonoBehaviour
 
     public static void CreateCube(Vector2 pos)
     {
-        GameObject instance;
         // Registered immediately, so Update counts the cube before its next child scan.
-        objects.Add((instance = GameObjectUtil.Instantiate(Resources.Load("Cube") as GameObject, pos)).transform);
+        objects.Add(GameObjectUtil.Instantiate(Resources.Load("Cube") as GameObject, pos).transform);
     }
 
     public static void ClearObjects()

@@ -60,7 +60,6 @@ public class SmartGround : MonoBehaviour {
     /// </summary>
     Color ChangeOpacity(Color color, float percentage)
     {
-        Color newC = new Color(color.r, color.g, color.b, percentage);
-        return newC;
+        return new Color(color.r, color.g, color.b, percentage);
     }
 }

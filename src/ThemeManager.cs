@@ -109,7 +109,7 @@ public class ThemeManager : MonoBehaviour {
 			}
 			// The blur background is moved onto the new camera first, otherwise it would be
 			// destroyed with the old one.
-			Component[] things = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			Transform[] things = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
 			foreach (Transform c in things) {
 				if (c.name == "Game UI Blur") {
 					background = c;
@@ -118,7 +118,7 @@ public class ThemeManager : MonoBehaviour {
 			}
 
 			Destroy (Camera.main.gameObject);
-			Component[] levelElements = GameObject.FindWithTag("Levels").GetComponentsInChildren<Transform> ();
+			Transform[] levelElements = GameObject.FindWithTag("Levels").GetComponentsInChildren<Transform> ();
 			foreach (Transform c in levelElements) {
 				// Only neon repaints plain ground white; Unstable, Bouncy and Icy ground keep
 				// their own colours.
@@ -138,7 +138,7 @@ public class ThemeManager : MonoBehaviour {
 				newCamera2.GetComponent<PanCamera>().topLimit = topLimit;
 				newCamera2.GetComponent<PanCamera>().speed = speed;
 			}
-			Component[] things2 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			Transform[] things2 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
 			foreach (Transform c in things2) {
 				if (c.name == "Game UI Blur") {
 					background = c;
@@ -158,7 +158,7 @@ public class ThemeManager : MonoBehaviour {
 				newCamera3.GetComponent<PanCamera>().topLimit = topLimit;
 				newCamera3.GetComponent<PanCamera>().speed = speed;
 			}
-			Component[] things3 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			Transform[] things3 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
 			foreach (Transform c in things3) {
 				if (c.name == "Game UI Blur") {
 					background = c;

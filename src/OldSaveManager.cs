@@ -142,7 +142,7 @@ public class OldSaveManager : MonoBehaviour
         string check = string.Empty;
         foreach (byte i in buffer)
         {
-            check += " " + Convert.ToByte(i);
+            check += " " + i;
         }
 
         print(check);
@@ -218,16 +218,13 @@ public class OldSaveManager : MonoBehaviour
                     {
                         for (int i = 1; i <= levelCount; i++)
                         {
-                            int n;
                             try
                             {
                                 Level tmpLevel = new Level();
-                                n = tmpLevel.levelID = reader.ReadByte();
-                                Convert.ToByte(n);
+                                tmpLevel.levelID = reader.ReadByte();
                                 tmpLevel.unlocked = Convert.ToBoolean(reader.ReadByte());
                                 tmpLevel.complete = Convert.ToBoolean(reader.ReadByte());
-                                n = tmpLevel.highScore = reader.ReadByte();
-                                Convert.ToByte(n);
+                                tmpLevel.highScore = reader.ReadByte();
                                 leveldata.Add(tmpLevel);
                             }
                             catch (EndOfStreamException)
@@ -261,16 +258,13 @@ public class OldSaveManager : MonoBehaviour
                         {
                             for (int i = 1; i <= GameManager.maxLevelBuildIndex; i++)
                             {
-                                int n;
                                 try
                                 {
                                     Level tmpLevel = new Level();
-                                    n = tmpLevel.levelID = reader.ReadByte();
-                                    Convert.ToByte(n);
+                                    tmpLevel.levelID = reader.ReadByte();
                                     tmpLevel.unlocked = Convert.ToBoolean(reader.ReadByte());
                                     tmpLevel.complete = Convert.ToBoolean(reader.ReadByte());
-                                    n = tmpLevel.highScore = reader.ReadByte();
-                                    Convert.ToByte(n);
+                                    tmpLevel.highScore = reader.ReadByte();
                                     levels.Add(tmpLevel);
                                 }
                                 catch (EndOfStreamException)
@@ -284,16 +278,13 @@ public class OldSaveManager : MonoBehaviour
                         {
                             for (int i = 1; i <= ((Convert.ToInt32(reader.BaseStream.Length) - 1) / 4); i++)
                             {
-                                int n;
                                 try
                                 {
                                     Level tmpLevel = new Level();
-                                    n = tmpLevel.levelID = reader.ReadByte();
-                                    Convert.ToByte(n);
+                                    tmpLevel.levelID = reader.ReadByte();
                                     tmpLevel.unlocked = Convert.ToBoolean(reader.ReadByte());
                                     tmpLevel.complete = Convert.ToBoolean(reader.ReadByte());
-                                    n = tmpLevel.highScore = reader.ReadByte();
-                                    Convert.ToByte(n);
+                                    tmpLevel.highScore = reader.ReadByte();
                                     leveldata.Add(tmpLevel);
                                 }
                                 catch (EndOfStreamException)
@@ -324,16 +315,16 @@ public class OldSaveManager : MonoBehaviour
                     // byte, its level ID, is compared, so a high score of 84 ('T') ends nothing.
                     if (reader.ReadByte() == Convert.ToByte('S'))
                     {
-                        int aa = 0;
+                        int levelBytesLength = 0;
                         while (reader.BaseStream.Position < reader.BaseStream.Length && reader.ReadByte() != 'T')
                         {
                             reader.ReadBytes(3);
-                            aa += 4;
+                            levelBytesLength += 4;
                         }
                         reader.BaseStream.Position = 2;
-                        byte[] levelBytes = reader.ReadBytes(aa);
+                        byte[] levelBytes = reader.ReadBytes(levelBytesLength);
                         levels.Clear();
-                        for (int i = 0; i < aa; i += 4)
+                        for (int i = 0; i < levelBytesLength; i += 4)
                         {
                             Level tmpLevel = new Level();
                             tmpLevel.levelID = levelBytes[i];

@@ -123,8 +123,8 @@ public class SaveManager : MonoBehaviour {
             }
 
             tempLevel.complete = false;
-            // 32767 is Int16.MaxValue, the marker for no high score yet.
-            tempLevel.highScore = 32767;
+            // Int16.MaxValue marks no high score yet.
+            tempLevel.highScore = Int16.MaxValue;
 
             //add to list
             levels.Add(tempLevel);
@@ -138,8 +138,7 @@ public class SaveManager : MonoBehaviour {
         int notExist = ThemeManager.themes.Count - tempThemes.Count;
         for (int i = 0; i < notExist; i++)
         {
-            ThemeManager.Theme tempTheme;
-            tempThemes.Add(tempTheme = ThemeManager.themes.ToArray()[tempThemes.Count]);
+            tempThemes.Add(ThemeManager.themes[tempThemes.Count]);
         }
 
         // Names are set by ID 0-3. A theme with any other ID keeps the name it already has.
@@ -177,9 +176,8 @@ public class SaveManager : MonoBehaviour {
         UpdateStatsData();
 
         //write current file version to new save_data file
-        FileStream stream_1 = new FileStream(filePath, FileMode.OpenOrCreate);
-        BinaryReader reader_1 = new BinaryReader(stream_1);
-        BinaryWriter writer = new BinaryWriter(stream_1);
+        FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate);
+        BinaryWriter writer = new BinaryWriter(stream);
 
         // Byte 5 holds the version, right after the length-prefixed "BOMB".
         writer.BaseStream.Position = 5;
@@ -187,7 +185,7 @@ public class SaveManager : MonoBehaviour {
         writer.Write(currentFileVersion);
 
         writer.Close();
-        stream_1.Close();
+        stream.Close();
     }
 
     /// <summary>
@@ -217,9 +215,9 @@ public class SaveManager : MonoBehaviour {
                 string bytes = string.Empty;
                 // Dumps the raw file as decimal bytes to the log, then rewinds to the start for
                 // parsing.
-                foreach (byte Char in (reader.ReadBytes(Convert.ToInt32(reader.BaseStream.Length))))
+                foreach (byte b in reader.ReadBytes(Convert.ToInt32(reader.BaseStream.Length)))
                 {
-                    bytes += " " + Convert.ToByte(Char);
+                    bytes += " " + b;
                 }
                 print(bytes);
                 reader.BaseStream.Position = 0;
@@ -235,7 +233,7 @@ public class SaveManager : MonoBehaviour {
                 Int16 offsetToStatsData = reader.ReadInt16();
 
                 //leave read if below 6
-                if (fileVersion < 6)
+                if (fileVersion < currentFileVersion)
                 {
                     transferSaveData = true;
                 }
@@ -336,14 +334,14 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToThemesIndexPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
 
         writer.Write("THEMES"); //title
 
         writer.BaseStream.Position = reader.BaseStream.Position;
 
         //write used theme
-        themeUsed = Convert.ToInt16(ThemeManager.theme.ID);
+        themeUsed = ThemeManager.theme.ID;
         writer.Write(themeUsed);
 
         //write themes total
@@ -380,7 +378,7 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToThemesIndexPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
         reader.ReadString();//skip text
 
         holder.themeUsed = reader.ReadInt16();
@@ -413,7 +411,7 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToLevelsIndexPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
 
         reader.ReadString(); //reads four chars;
 
@@ -451,7 +449,7 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToLevelsIndexPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
         reader.ReadString();//skip text
 
         holder.levelsTotal = reader.ReadInt16();
@@ -484,7 +482,7 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToStatsPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
         writer.Write("STATS"); //title
 
         //write stats
@@ -503,7 +501,7 @@ public class SaveManager : MonoBehaviour {
 
         BinaryReader reader = new BinaryReader(stream);
         reader.BaseStream.Position = offsetToStatsPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
         reader.ReadString();//skip text
 
         holder.bombsDropped = reader.ReadInt32();
@@ -536,7 +534,7 @@ public class SaveManager : MonoBehaviour {
         BinaryReader reader = new BinaryReader(stream);
 
         reader.BaseStream.Position = offsetToLevelsIndexPosition;
-        reader.BaseStream.Position = Convert.ToInt16(reader.ReadInt16());
+        reader.BaseStream.Position = reader.ReadInt16();
         reader.ReadString();//skip text
 
         //read offset
@@ -576,7 +574,7 @@ public class SaveManager : MonoBehaviour {
                 writer.Write(Convert.ToByte(tempLevel.unlocked = false));
             }
             writer.Write(Convert.ToByte(tempLevel.complete = false));
-            writer.Write(Convert.ToInt16(tempLevel.highScore = 32767));
+            writer.Write(Convert.ToInt16(tempLevel.highScore = Int16.MaxValue));
 
             levels.Add(tempLevel);
         }
@@ -630,17 +628,17 @@ public class SaveManager : MonoBehaviour {
         //offest 11 - 12 //offset stats
 
         //level offset
-        Int16 offset = Convert.ToInt16(13);
+        Int16 offset = 13;
         writer.Write(offset);
 
         //theme offset
-        Int16 offsetTheme = Convert.ToInt16(0);
+        Int16 offsetTheme = 0;
         // The theme and stats offsets are written as 0 here and filled in once their sections'
         // positions are known.
         writer.Write(offsetTheme);
 
         //stats offset
-        Int16 offsetStats = Convert.ToInt16(0);
+        Int16 offsetStats = 0;
         writer.Write(offsetStats);
 
         //level data
@@ -666,7 +664,7 @@ public class SaveManager : MonoBehaviour {
             }
             writer.Write(Convert.ToByte(level.complete = false));
             //value outside of playable score range
-            writer.Write(Convert.ToInt16(level.highScore = 32767));
+            writer.Write(Convert.ToInt16(level.highScore = Int16.MaxValue));
 
             levels.Add(level);
         }
@@ -681,7 +679,7 @@ public class SaveManager : MonoBehaviour {
 
 
         //set classic theme
-        themeUsed = Convert.ToInt16(ThemeManager.classic.ID);
+        themeUsed = ThemeManager.classic.ID;
         writer.Write(themeUsed);
 
         Int16 themeCount = Convert.ToInt16(ThemeManager.themesTotal);
@@ -705,8 +703,8 @@ public class SaveManager : MonoBehaviour {
         writer.Write("STATS");
         // Stats are zeroed before they are written, so the file and StatsManager agree.
         StatsManager.ResetStats();
-        writer.Write(Convert.ToInt32(StatsManager.bombsDropped));
-        writer.Write(Convert.ToInt32(StatsManager.levelPlays));
+        writer.Write(StatsManager.bombsDropped);
+        writer.Write(StatsManager.levelPlays);
 
         writer.Close();
         stream.Close();

@@ -62,13 +62,13 @@ public class Bomb : MonoBehaviour
 
 	void OnExplode ()
 	{
-        ResizeToScreen RTS = GameObject.Find("Level").GetComponent<ResizeToScreen>();
+        ResizeToScreen rts = GameObject.Find("Level").GetComponent<ResizeToScreen>();
 
         // Each axis gets the same magnitude, reach minus distance, signed away from the bomb. For
         // example, ratioFactor 1, reach 3 and distance 1 give (±2, ±2) × explosionForce 7 = ±14
         // impulse per axis.
-        float explosionBLR = explosionArea * RTS.ratioFactor;
-        Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, explosionBLR);
+        float explosionRadius = explosionArea * rts.ratioFactor;
+        Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, explosionRadius);
         foreach (Collider2D col in cols)
         {                        
             // Only bodies with a Rigidbody2D are pushed.
@@ -76,13 +76,13 @@ public class Bomb : MonoBehaviour
             {
                 Vector2 explosionVector;
                 if (col.transform.position.x > transform.position.x)
-                    explosionVector.x = explosionBLR - Vector2.Distance(transform.position, col.transform.position);
+                    explosionVector.x = explosionRadius - Vector2.Distance(transform.position, col.transform.position);
                 else
-                    explosionVector.x = -(explosionBLR - Vector2.Distance(transform.position, col.transform.position));
+                    explosionVector.x = -(explosionRadius - Vector2.Distance(transform.position, col.transform.position));
                 if (col.transform.position.y > transform.position.y)
-                    explosionVector.y = explosionBLR - Vector2.Distance(transform.position, col.transform.position);
+                    explosionVector.y = explosionRadius - Vector2.Distance(transform.position, col.transform.position);
                 else
-                    explosionVector.y = -(explosionBLR - Vector2.Distance(transform.position, col.transform.position));
+                    explosionVector.y = -(explosionRadius - Vector2.Distance(transform.position, col.transform.position));
                 col.GetComponent<Rigidbody2D>().AddForce(explosionVector * explosionForce, ForceMode2D.Impulse);
             }
         }
@@ -118,13 +118,13 @@ public class Bomb : MonoBehaviour
     /// Waits one frame at a time until the clip stops, then destroys the object. A null source
     /// destroys it at once.
     /// </summary>
-    IEnumerator WaitForClipToDestroy(AudioSource source, GameObject toDetroy)
+    IEnumerator WaitForClipToDestroy(AudioSource source, GameObject toDestroy)
     {
         if(source != null)
             while (source.isPlaying)
             {
                 yield return null;
             }
-        Destroy(toDetroy);
+        Destroy(toDestroy);
     }
 }

@@ -15,11 +15,11 @@ public class BombEffect : MonoBehaviour
 
     void FixedUpdate()
     {
-       ResizeToScreen RTS = GameObject.Find("Level").GetComponent<ResizeToScreen>();
+       ResizeToScreen rts = GameObject.Find("Level").GetComponent<ResizeToScreen>();
         // Each physics step multiplies the scale by speed. Speed decays by 5% per step but never
         // drops below 1.01 (1.25, 1.1875, ...). Alpha fades as the scale nears finalSize. OnEnable
         // destroys the object after 3 s in any case.
-        if (transform.localScale.x < finalSize * RTS.ratioFactor)
+        if (transform.localScale.x < finalSize * rts.ratioFactor)
         {
             transform.localScale *= speed;
             speed = Mathf.Clamp(speed *= 0.95f, 1.01f, 99f);

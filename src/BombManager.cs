@@ -22,29 +22,29 @@ public class BombManager : MonoBehaviour {
 	/// edge.
 	/// </summary>
 	void LateUpdate(){
-		float YLimit = 0;
+		float yLimit = 0;
 		bool isVerticalCamera = true;
-        float X = 0;
+        float xLimit = 0;
 
 		if (Camera.main.GetComponent<PanCamera> () != null) {
 			isVerticalCamera = Camera.main.GetComponent<PanCamera> ().panVertically;
 			if (!isVerticalCamera) {
-				// With horizontal panning, bottomLimit is read into X and YLimit stays 0.
-				X = Camera.main.GetComponent<PanCamera> ().bottomLimit;
-				YLimit = 0;
+				// With horizontal panning, bottomLimit is read into xLimit and yLimit stays 0.
+				xLimit = Camera.main.GetComponent<PanCamera> ().bottomLimit;
+				yLimit = 0;
             } else {
-				YLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
-				X = 0;
+				yLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
+				xLimit = 0;
 			}
 		} else {
 			// Without a PanCamera, the bottom edge of the screen in world units is the limit.
-			YLimit = Camera.main.ScreenToWorldPoint (new Vector2 (0, 0)).y;
+			yLimit = Camera.main.ScreenToWorldPoint (new Vector2 (0, 0)).y;
 		
 		}
 		for (int i = 0; i < bombs.ToArray ().Length; i++) {
             
 			Transform[] items = bombs.ToArray ();
-			if (items [i].gameObject.transform.position.y < (YLimit - items [i].GetComponent<SpriteRenderer> ().bounds.extents.y) * 7f) {
+			if (items [i].gameObject.transform.position.y < (yLimit - items [i].GetComponent<SpriteRenderer> ().bounds.extents.y) * 7f) {
 				bombs.Remove (items [i]);
 				GameObjectUtil.Destroy (items [i].gameObject);
 			}

@@ -44,26 +44,26 @@ public class GameObjectUtil
         }
     }
 
-    static ObjectPool GetObjectPool(RecycleGameObject refernce)
+    static ObjectPool GetObjectPool(RecycleGameObject reference)
     {
         ObjectPool pool = null;
         GameObject poolGO = null;
-        if (pools.ContainsKey(refernce))
+        if (pools.ContainsKey(reference))
         {
-            pool = pools[refernce];
+            pool = pools[reference];
         }
         else
         {
             
             // A "Cube" pool reuses the scene's "Objects" container when one exists. Any other pool
             // gets a new "<name>s" child under "Level", e.g. "Bomb" becomes "Bombs".
-            if (refernce.gameObject.name == "Cube" && GameObject.Find("Objects") != null)
+            if (reference.gameObject.name == "Cube" && GameObject.Find("Objects") != null)
             {
                 poolGO = GameObject.Find("Objects");
             }
             else
             {                
-                poolGO = new GameObject(refernce.gameObject.name + "s");  
+                poolGO = new GameObject(reference.gameObject.name + "s");  
                 poolGO.transform.SetParent(GameObject.Find("Level").transform, false);
             }
 
@@ -75,8 +75,8 @@ public class GameObjectUtil
 
                 poolGO.AddComponent<BombManager>();
             }
-            pool.prefab = refernce;
-            pools.Add(refernce, pool);
+            pool.prefab = reference;
+            pools.Add(reference, pool);
         }
         return pool;
     }

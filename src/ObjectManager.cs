@@ -29,27 +29,27 @@ public class ObjectManager : MonoBehaviour
                 spawners.Add(GetComponentsInChildren<Transform>()[i]);
         }
 
-        // Only one bound is used: bottomRightX for horizontal panning, bottomRight for vertical.
+        // Only one bound is used: xLimit for horizontal panning, yLimit for vertical.
         // Without a PanCamera, the screen's bottom edge is the bound.
-        float bottomRight = 0f, bottomRightX = 0f;
+        float yLimit = 0f, xLimit = 0f;
 
         if (Camera.main.GetComponent<PanCamera>() != null)
         {
             var axis = Camera.main.GetComponent<PanCamera>().panVertically;
             if (!axis)
             {
-                bottomRightX = Camera.main.GetComponent<PanCamera>().bottomLimit;
-                bottomRight = 0f;
+                xLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
+                yLimit = 0f;
             }
             else if (axis)
             {
-                bottomRight = Camera.main.GetComponent<PanCamera>().bottomLimit;
-                bottomRightX = 0f;
+                yLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
+                xLimit = 0f;
             }
         }
         else
         {
-            bottomRight = Camera.main.ScreenToWorldPoint(new Vector2(0f, 0f)).y;
+            yLimit = Camera.main.ScreenToWorldPoint(new Vector2(0f, 0f)).y;
         }
 
         foreach (var obj in objects.ToArray())
@@ -57,8 +57,8 @@ public class ObjectManager : MonoBehaviour
             // An object is culled when it is farther sideways than the screen's right edge plus
             // half its sprite width, or when it is below seven times (bound minus half its
             // height). With bottom -3 and extent 0.5, it is culled below y = -24.5.
-            if (System.Math.Abs(obj.gameObject.transform.position.x - bottomRightX) > System.Math.Abs(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x + obj.GetComponent<SpriteRenderer>().bounds.extents.x)|| 
-                obj.gameObject.transform.position.y < (bottomRight - obj.GetComponent<SpriteRenderer>().bounds.extents.y) * 7)
+            if (System.Math.Abs(obj.gameObject.transform.position.x - xLimit) > System.Math.Abs(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x + obj.GetComponent<SpriteRenderer>().bounds.extents.x)|| 
+                obj.gameObject.transform.position.y < (yLimit - obj.GetComponent<SpriteRenderer>().bounds.extents.y) * 7)
             {
                 objects.Remove(obj);
                 GameObjectUtil.Destroy(obj.gameObject);
@@ -73,8 +73,8 @@ public class ObjectManager : MonoBehaviour
             
             if (lastObject != null)
             {
-                if (System.Math.Abs(lastObject.transform.position.x - bottomRightX) > System.Math.Abs(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x) ||
-                    lastObject.transform.position.y < bottomRight)
+                if (System.Math.Abs(lastObject.transform.position.x - xLimit) > System.Math.Abs(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x) ||
+                    lastObject.transform.position.y < yLimit)
                 {
                     if (!hasPassed)
                     {
@@ -98,8 +98,8 @@ public class ObjectManager : MonoBehaviour
                     }
 
                 }
-                GameObject obb = Instantiate(Resources.Load("Win_Effect")) as GameObject;
-                obb.transform.position = lastObjectPosition;
+                GameObject winEffect = Instantiate(Resources.Load("Win_Effect")) as GameObject;
+                winEffect.transform.position = lastObjectPosition;
                 var gm = GameObject.Find("GameManager").GetComponent<GameManager>();
                 gm.OnGameEnd();
             }

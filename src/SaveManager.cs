@@ -44,11 +44,11 @@ public class SaveManager : MonoBehaviour {
     /// </summary>
     public static Level FindLevel(int levelID)
     {
-        foreach (Level test in levels)
+        foreach (Level level in levels)
         {
-            if (levelID == test.levelID)
+            if (levelID == level.levelID)
             {
-                return test;
+                return level;
             }
         }
         return null;
@@ -345,12 +345,12 @@ public class SaveManager : MonoBehaviour {
         writer.Write(themeUsed);
 
         //write themes total
-        Int16 themes = Convert.ToInt16(ThemeManager.themesTotal);
-        writer.Write(themes);
+        Int16 themeCount = Convert.ToInt16(ThemeManager.themesTotal);
+        writer.Write(themeCount);
 
         //write theme data
         //theme count _ record: id - unlocked
-        for (Int16 i = 0; i < themes; i++)
+        for (Int16 i = 0; i < themeCount; i++)
         {
             ThemeManager.Theme tempTheme = ThemeManager.themes.Find(x => x.ID == i);
             writer.Write(tempTheme.ID);

@@ -5,8 +5,8 @@ public class TeleporterEffects : MonoBehaviour {
 	void Update () {
 		// GetComponentInChildren returns this object's own transform, so the loop walks its direct
 		// children.
-		Transform theme = GetComponentInChildren<Transform>();
-		foreach (Transform t in theme) {
+		Transform root = GetComponentInChildren<Transform>();
+		foreach (Transform t in root) {
 			if(t.name == "Effect_Line") 
 				t.Rotate(0, 0, 2.5f);
 			if(t.name == "Effect_Dot")
@@ -14,9 +14,9 @@ public class TeleporterEffects : MonoBehaviour {
 		}
 	}
 	void Start () {
-		Transform theme = GetComponentInChildren<Transform>();
+		Transform root = GetComponentInChildren<Transform>();
 
-		foreach (Transform t in theme) {
+		foreach (Transform t in root) {
 			t.rotation = Quaternion.Euler(0,0, Random.Range(0,360));
 		}
 	}

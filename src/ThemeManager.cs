@@ -109,8 +109,8 @@ public class ThemeManager : MonoBehaviour {
 			}
 			// The blur background is moved onto the new camera first, otherwise it would be
 			// destroyed with the old one.
-			Transform[] things = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
-			foreach (Transform c in things) {
+			Transform[] cameraChildren = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			foreach (Transform c in cameraChildren) {
 				if (c.name == "Game UI Blur") {
 					background = c;
 					background.SetParent(newCamera.transform);
@@ -138,8 +138,8 @@ public class ThemeManager : MonoBehaviour {
 				newCamera2.GetComponent<PanCamera>().topLimit = topLimit;
 				newCamera2.GetComponent<PanCamera>().speed = speed;
 			}
-			Transform[] things2 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
-			foreach (Transform c in things2) {
+			Transform[] cameraChildren2 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			foreach (Transform c in cameraChildren2) {
 				if (c.name == "Game UI Blur") {
 					background = c;
 					background.SetParent(newCamera2.transform);
@@ -158,8 +158,8 @@ public class ThemeManager : MonoBehaviour {
 				newCamera3.GetComponent<PanCamera>().topLimit = topLimit;
 				newCamera3.GetComponent<PanCamera>().speed = speed;
 			}
-			Transform[] things3 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
-			foreach (Transform c in things3) {
+			Transform[] cameraChildren3 = Camera.main.gameObject.GetComponentsInChildren<Transform> ();
+			foreach (Transform c in cameraChildren3) {
 				if (c.name == "Game UI Blur") {
 					background = c;
 					background.SetParent(newCamera3.transform);

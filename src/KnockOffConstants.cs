@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Play Games leaderboard and achievement IDs. TriggerZone passes its two achievement IDs as
-/// literals, so changing a value here does not change those calls.
+/// Play Games leaderboard and achievement IDs.
 /// </summary>
 public static class KnockOffConstants{
     /// <summary>

@@ -41,7 +41,7 @@ public class ObjectManager : MonoBehaviour
                 xLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
                 yLimit = 0f;
             }
-            else if (axis)
+            else
             {
                 yLimit = Camera.main.GetComponent<PanCamera>().bottomLimit;
                 xLimit = 0f;
